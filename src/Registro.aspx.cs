@@ -31,7 +31,7 @@ namespace SGCDigital
                 }
                 else
                 {
-                    Regla_de_Negocios.Globales.ClsGlobales.PopUpWarning("No hay Areas Cargadas en el Sistema Verifique!");
+                    LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpWarning("No hay Areas Cargadas en el Sistema Verifique!");
                 }
             }
             catch (Exception)
