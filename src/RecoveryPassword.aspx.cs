@@ -35,7 +35,7 @@ namespace SGCDigital
                     Recovery.Token= Token;
                     Recovery.Usuario = TxtEmpleado.Text;
                     Recovery.RegistraToken();
-                    HTML=mail.generaMail(dt.Rows[0][0].ToString(), "href=\"http://172.31.1.1:8091/StartRecovery/?Token="+ Token +"\"");
+                    HTML=mail.generaMail(dt.Rows[0][0].ToString(), "href=\"" + System.Configuration.ConfigurationManager.AppSettings["UrlSitio"] + "/StartRecovery/?Token="+ Token +"\"");
                     mail.EnviaMail("Recuperar Contraseña", HTML, "", dt.Rows[0][2].ToString(), "");
                 }
                 else

@@ -1,5 +1,6 @@
 using EncriptaByMax;
 using System;
+using System.Configuration;
 using System.Web;
 using System.Net.Mail;
 using System.Net;
@@ -16,7 +17,7 @@ namespace SGCDigital.Regla_de_Negocios.Mail
         string IV = "YOUR_IV_HERE";
         private string MailOrigen = "soporte@elretix.example";
         private string PassMail = "YOUR_MAIL_PASSWORD";
-        private Boolean SSL = true;
+        private Boolean SSL = Convert.ToBoolean(ConfigurationManager.AppSettings["MailSSL"]);
 
         public string generaMail(string Usuario, string Enlace)
         {
@@ -36,7 +37,7 @@ namespace SGCDigital.Regla_de_Negocios.Mail
         {
             try
             {
-                string host = "smtp.gmail.com";
+                string host = ConfigurationManager.AppSettings["MailHost"];
 
                 MailMessage email = new MailMessage();
 
@@ -56,7 +57,7 @@ namespace SGCDigital.Regla_de_Negocios.Mail
                 email.IsBodyHtml = true;
                 SmtpClient smtp = new SmtpClient();
                 smtp.Credentials = new NetworkCredential(MailOrigen, PassMail);
-                smtp.Port = 587;
+                smtp.Port = Convert.ToInt32(ConfigurationManager.AppSettings["MailPort"]);
                 smtp.Host = host;
                 smtp.EnableSsl = SSL;
 
