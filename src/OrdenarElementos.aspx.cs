@@ -37,7 +37,7 @@ namespace SGCDigital
             }
             else
             {
-                Regla_de_Negocios.Globales.ClsGlobales.PopUpWarning("No hay Grupos Cargados en el Sistema Verifique!");
+                LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpWarning("No hay Grupos Cargados en el Sistema Verifique!");
             }
         }
 
@@ -75,7 +75,7 @@ namespace SGCDigital
             }
             catch (Exception ex)
             {
-                LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpExito("Ocurrio un error al Guardar Err:" + ex.Message);
+                LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpError("Ocurrio un error al Guardar Err:" + ex.Message);
             }
         }
 

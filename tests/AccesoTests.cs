@@ -67,12 +67,8 @@ namespace SGCDigital.Tests
         [Fact]
         public void SoloElAdministradorVeElMenuDeAdministracion()
         {
-            var usuario = Registrado("Secreta1");
-            var administrador = Registrado("Secreta1");
-            Sql("update Usuarios set Id_Area = (select Id_Area from Cat_Areas where TxtArea = 'Admin') where Usuario = $1", administrador);
-
-            Assert.DoesNotContain("Administrar", new Navegador().Login(usuario, "Secreta1"));
-            var menu = new Navegador().Login(administrador, "Secreta1");
+            Assert.DoesNotContain("Administrar", new Navegador().Login(Registrado("Secreta1"), "Secreta1"));
+            var menu = Administrador().Html;
             Assert.Contains("href=\"CargaArchivos.aspx\"", menu);
             Assert.Contains("href=\"OrdenarElementos.aspx\"", menu);
         }

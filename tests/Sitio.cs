@@ -82,6 +82,16 @@ namespace SGCDigital.Tests
             return numero;
         }
 
+        // A browser signed in as a new administrator: registered, then moved to the area 'Admin'.
+        public static Navegador Administrador()
+        {
+            var numero = Registrado("Secreta1");
+            Sql("update Usuarios set Id_Area = (select Id_Area from Cat_Areas where TxtArea = 'Admin') where Usuario = $1", numero);
+            var navegador = new Navegador();
+            navegador.Login(numero, "Secreta1");
+            return navegador;
+        }
+
         public static Dictionary<string, string> Registro(string numero, string mail, string password, string password2, string area = "Calidad")
         {
             return new Dictionary<string, string>
