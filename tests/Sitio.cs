@@ -71,13 +71,13 @@ namespace SGCDigital.Tests
             return numero;
         }
 
-        // Registers a new employee through Registro.aspx in the given area; returns the employee number.
-        public static string Registrado(string password, string area = "Calidad")
+        // Registers a new employee through Registro.aspx in the area 'Calidad'; returns the employee number.
+        public static string Registrado(string password)
         {
-            var numero = Empleado("Empleado " + area);
+            var numero = Empleado("Empleado Calidad");
             var navegador = new Navegador();
             navegador.Get("Registro.aspx");
-            navegador.Post(Registro(numero, numero + "@elretix.example", password, password, area), "BtnGuardar");
+            navegador.Post(Registro(numero, numero + "@elretix.example", password, password), "BtnGuardar");
             Assert.Contains("Registro Exitoso", navegador.Html);
             return numero;
         }
@@ -92,12 +92,12 @@ namespace SGCDigital.Tests
             return navegador;
         }
 
-        public static Dictionary<string, string> Registro(string numero, string mail, string password, string password2, string area = "Calidad")
+        public static Dictionary<string, string> Registro(string numero, string mail, string password, string password2)
         {
             return new Dictionary<string, string>
             {
                 ["TxtEmpleado"] = numero, ["TxtEmail"] = mail, ["TxtPass"] = password, ["TxtRPass"] = password2,
-                ["DdlArea"] = Sql("select Id_Area from Cat_Areas where TxtArea = $1", area).ToString(),
+                ["DdlArea"] = Sql("select Id_Area from Cat_Areas where TxtArea = 'Calidad'").ToString(),
             };
         }
     }
