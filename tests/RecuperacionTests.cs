@@ -61,6 +61,20 @@ namespace SGCDigital.Tests
             Assert.Contains("Numero de Empleado Inexistente!", navegador.Post(new Dictionary<string, string> { ["TxtEmpleado"] = "999999999999" }, "BtnGuardar"));
         }
 
+        // The server refuses the address, or the address can't be written: the page says so.
+        [Theory]
+        [InlineData("josé")]
+        [InlineData("jose,perez")]
+        public void UnCorreoQueNoSePuedeEnviarSeReporta(string nombre)
+        {
+            var numero = Empleado("Empleado Calidad");
+            var navegador = new Navegador();
+            navegador.Get("Registro.aspx");
+            Assert.Contains("Registro Exitoso", navegador.Post(Registro(numero, nombre + numero + "@elretix.example", "Secreta1", "Secreta1"), "BtnGuardar"));
+            navegador.Get("RecoveryPassword.aspx");
+            Assert.Contains("OCURRIÓ UN ERROR", navegador.Post(new Dictionary<string, string> { ["TxtEmpleado"] = numero }, "BtnGuardar"));
+        }
+
         [Fact]
         public void SinTokenNoHayCambioDeContrasena()
         {

@@ -70,11 +70,18 @@ namespace SGCDigital.Regla_de_Negocios.Mail
                 {
                     Console.WriteLine(ex.Message);
                     Console.ReadLine();
+                    throw;
+                }
+                finally
+                {
+                    smtp.Dispose();
+                    email.Dispose();
                 }
             }
             catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
