@@ -53,7 +53,7 @@ namespace SGCDigital
         }
         protected void MoveBottom(object sender, EventArgs e)
         {
-            if (ListArchivos.SelectedIndex < (ListArchivos.Items.Count - 1))
+            if (ListArchivos.SelectedIndex >= 0 && ListArchivos.SelectedIndex < (ListArchivos.Items.Count - 1))
             {
                 ListArchivos.Items.Insert(ListArchivos.SelectedIndex, ListArchivos.Items[ListArchivos.SelectedIndex + 1].ToString());
                 ListArchivos.Items.RemoveAt(ListArchivos.SelectedIndex + 1);
@@ -94,9 +94,9 @@ namespace SGCDigital
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpError("Ocurrio un error al Cargar los Documentos Err:" + ex.Message);
             }
         }
     }

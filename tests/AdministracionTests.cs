@@ -73,7 +73,7 @@ namespace SGCDigital.Tests
             var administrador = Administrador();
             administrador.Get("OrdenarElementos.aspx");
             administrador.Post(Campos("DdlArea", grupo.ToString()));
-
+            administrador.Post(Campos("DdlArea", grupo.ToString(), "ImgBtBajar.x", "1", "ImgBtBajar.y", "1"));
             administrador.Post(Campos("DdlArea", grupo.ToString(), "ListArchivos", "C", "ImgBtSubir.x", "1", "ImgBtSubir.y", "1"));
             administrador.Post(Campos("DdlArea", grupo.ToString(), "ListArchivos", "A", "ImgBtBajar.x", "1", "ImgBtBajar.y", "1"));
             Assert.Contains("Los Cambios se han Guardado Correctamente", administrador.Post(Campos("DdlArea", grupo.ToString(), "ImgBtGuardar.x", "1", "ImgBtGuardar.y", "1")));
