@@ -34,9 +34,9 @@ namespace SGCDigital
                     LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpWarning("No hay Areas Cargadas en el Sistema Verifique!");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpError(ex.Message);
             }
         }
 
@@ -67,7 +67,7 @@ namespace SGCDigital
                     string mail = TxtEmail.Text;
                     int position = mail.IndexOf("@");
                     string dominio= mail.Substring(position, (mail.Length - position));
-                    if(dominio!= "@elretix.example")
+                    if(!dominio.Equals("@elretix.example", StringComparison.OrdinalIgnoreCase))
                     {
                         LitMsg.Text = Regla_de_Negocios.Globales.ClsGlobales.PopUpError("Es necesario que coloques el correo empresarial");
                         return false;
