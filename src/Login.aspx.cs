@@ -60,8 +60,7 @@ namespace SGCDigital
 
         protected void do_login_Click(object sender, EventArgs e)
         {
-            Boolean acceso = false;
-            acceso = LoginCorrecto(user.Text, pass.Text);
+            Boolean acceso = LoginCorrecto(user.Text, pass.Text);
             if (acceso)
             {
                 Response.Redirect("Default.aspx");

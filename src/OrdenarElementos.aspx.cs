@@ -64,7 +64,7 @@ namespace SGCDigital
         {
             try
             {
-                ListaMaestra.IdLista = DdlArea.SelectedValue.ToString();
+                ListaMaestra.IdLista = DdlArea.SelectedValue;
 
                 for (int i = 0; i < ListArchivos.Items.Count; i++)
                 {
@@ -84,7 +84,7 @@ namespace SGCDigital
             try
             {
                 ListArchivos.Items.Clear();
-                ListaMaestra.IdLista = DdlArea.SelectedValue.ToString();
+                ListaMaestra.IdLista = DdlArea.SelectedValue;
                 dt = ListaMaestra.ConsultaDocumentos();
                 if(dt.Rows.Count>0)
                 {

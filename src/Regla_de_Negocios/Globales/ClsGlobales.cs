@@ -9,9 +9,7 @@ namespace SGCDigital.Regla_de_Negocios.Globales
         {
             try
             {
-                String PopMessage = "";
-
-                PopMessage = "  <div class=\"alert alert-danger alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
+                String PopMessage = "  <div class=\"alert alert-danger alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
                 PopMessage += " <button type = \"button\" class=\"close\" data-dismiss=\"alert\" aria-label=\"Close\"><span aria-hidden=\"true\">×</span></button>";
                 PopMessage += "   <h4 class=\"text -center\">OCURRIÓ UN ERROR</h4>";
                 PopMessage += "  <p class=\"text -center\">";
@@ -31,9 +29,7 @@ namespace SGCDigital.Regla_de_Negocios.Globales
         {
             try
             {
-                String PopMessage = "";
-
-                PopMessage = "  <div class=\"alert alert-warning alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
+                String PopMessage = "  <div class=\"alert alert-warning alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
                 PopMessage += " <button type = \"button\" class=\"close\" data-dismiss=\"alert\" aria-label=\"Close\"><span aria-hidden=\"true\">×</span></button>";
                 PopMessage += "   <h4 class=\"text -center\">ADVERTENCIA!!!</h4>";
                 PopMessage += "  <p class=\"text -center\">";
@@ -52,9 +48,7 @@ namespace SGCDigital.Regla_de_Negocios.Globales
         {
             try
             {
-                String PopMessage = "";
-
-                PopMessage = "  <div class=\"alert alert-success alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
+                String PopMessage = "  <div class=\"alert alert-success alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
                 PopMessage += " <button type = \"button\" class=\"close\" data-dismiss=\"alert\" aria-label=\"Close\"><span aria-hidden=\"true\">×</span></button>";
                 PopMessage += "   <h4 class=\"text -center\">EXITO!!!</h4>";
                 PopMessage += "  <p class=\"text -center\">";
@@ -73,9 +67,7 @@ namespace SGCDigital.Regla_de_Negocios.Globales
         {
             try
             {
-                String PopMessage = "";
-
-                PopMessage = "  <div class=\"alert alert-info alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
+                String PopMessage = "  <div class=\"alert alert-info alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
                 PopMessage += " <button type = \"button\" class=\"close\" data-dismiss=\"alert\" aria-label=\"Close\"><span aria-hidden=\"true\">×</span></button>";
                 PopMessage += "   <h4 class=\"text -center\">INFORMACION!!!</h4>";
                 PopMessage += "  <p class=\"text -center\">";
@@ -94,9 +86,7 @@ namespace SGCDigital.Regla_de_Negocios.Globales
         {
             try
             {
-                String PopMessage = "";
-
-                PopMessage = "  <div class=\"alert alert-dismissible alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
+                String PopMessage = "  <div class=\"alert alert-dismissible alert-dismissible fade in col-sm-3 animated bounceInDown\" role=\"alert\" style=\"position:fixed; top:100px; right:10px; z-index:10;\">";
                 PopMessage += " <button type = \"button\" class=\"close\" data-dismiss=\"alert\" aria-label=\"Close\"><span aria-hidden=\"true\">×</span></button>";
                 PopMessage += "   <h4 class=\"text -center\">DISMISSIBLE!!</h4>";
                 PopMessage += "  <p class=\"text -center\">";
@@ -115,8 +105,7 @@ namespace SGCDigital.Regla_de_Negocios.Globales
         {
             try
             {
-                Guid Token = Guid.NewGuid();
-                return Token.ToString();
+                return Guid.NewGuid().ToString();
             }
             catch (Exception ex)
             {
